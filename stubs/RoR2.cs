@@ -1,7 +1,6 @@
 // Stand-in for the game's RoR2 types (the game is not served by any registry here): plain objects with
 // only the members that the plug-in and the skin manager call, and SetBodyPrefabs, MakeAvailable and a
-// language made from its own strings, by
-// which the example's host plays the game. Nothing is rendered.
+// language made from its own strings, by which the example's host plays the game. Nothing is rendered.
 using System;
 using System.Collections.Generic;
 using System.Linq;
