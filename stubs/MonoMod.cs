@@ -62,6 +62,8 @@ namespace MonoMod.RuntimeDetour
                 passing = null;
                 return true;
             }
+            if (hooks[__originalMethod].Count == 0)
+                return true;
             Run(__originalMethod, hooks[__originalMethod].Count - 1, __instance, __args);
             return false;
         }
